@@ -1,0 +1,24 @@
+using System;
+using SMath.Math;
+using SMath.Manager;
+
+namespace GNUScientificLibrary.Functions
+{
+	[Computable("gsl_sf_zeta", new System.Int32[] { 1 })]
+	public partial class gsl_sf_zeta : IComputable
+	{
+		public TermInfo GetTermInfo(Term term, String lang)
+		{
+			String description = gsl_descriptions.get (term.ToString());
+			String text = "(s) " + description;
+		  	ArgumentInfo[] arguments = new ArgumentInfo[1];
+		  	ArgumentInfo s = new ArgumentInfo(ArgumentSections.Normal);
+		  	arguments[0] = s;
+		  	return new TermInfo(term.Text, term.Type, text, FunctionSections.None, true, arguments);
+		}
+		public bool TryEvaluateExpression(Entry value, Store context, ref Entry result)
+		{
+			return false;
+		}
+	}
+}
