@@ -16,7 +16,7 @@ namespace GNUScientificLibrary.Functions {
             var result = new Dictionary<string,string>();
             SessionOptions sStettings = null;
             new AppSettings();
-            AppSettings.Load(ref sStettings);
+            AppSettings.Load(out sStettings);
             var assembly = Assembly.GetExecutingAssembly();
             var res = assembly.GetManifestResourceNames();
             currentLanguage = sStettings.Lang3Letter;

@@ -6,7 +6,6 @@ using SMath.Math.Numeric;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using SMath.Math;
-using SMath.Math.Symbolic;
 
 namespace GNUScientificLibrary
 {

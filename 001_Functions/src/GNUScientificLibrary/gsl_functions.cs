@@ -1,10 +1,11 @@
 using System;
+using System.Linq;
 using SMath.Math.Numeric;
 using TTerm = SMath.Manager.Term;
 using TEntry = SMath.Manager.Entry;
 using TTermInfo = SMath.Manager.TermInfo;
 using TMarshal = System.Runtime.InteropServices.MarshalAsAttribute;
-using TComputable = SMath.Manager.ComputableAttribute;
+using TComputable = ComputableAttribute;
 using TCalc = SMath.Math.Computation;
 using TStore = SMath.Math.Store;
 using TUnmanagedType = System.Runtime.InteropServices.UnmanagedType;
@@ -13,11 +14,12 @@ using TFunctionSections = SMath.Manager.FunctionSections;
 using TArgumentInfo = SMath.Manager.ArgumentInfo;
 using TTermType = SMath.Manager.TermType;
 using TTermsConverter = SMath.Manager.TermsConverter;
+using gsl;
 
 namespace GNUScientificLibrary.Functions
 {
 	[TComputable("gsl_deriv_central", 3)]
-	public class gsl_deriv_central : SMath.Manager.IComputable
+	public class gsl_deriv_central : IComputable
 	{
 		static SMath.Manager.Entry _func;
 		static SMath.Math.Store _store;
@@ -42,6 +44,14 @@ namespace GNUScientificLibrary.Functions
             array[2]=item;
 
             return new SMath.Manager.TermInfo(term.Text, term.Type, whole, SMath.Manager.FunctionSections.Default, true, array);
+        }
+        [return: TMarshal(TUnmanagedType.U1)]
+        public virtual unsafe bool TryEvaluateExpression(TEntry value, TStore context, ref TEntry result)
+        {
+            _func=value.Items[0];
+            _store=context;
+            result=gsl_deriv.Evaluate(Module1.gsl_deriv_central, fun, value, context);
+            return true;
         }
         [return: TMarshal(TUnmanagedType.U1)]
         public virtual bool NumericEvaluation(TTerm value, TNumber[] args, ref TNumber result)
@@ -51,7 +61,7 @@ namespace GNUScientificLibrary.Functions
 	}
 
 	[TComputable("gsl_deriv_forward", 3)]
-	public class gsl_deriv_forward : SMath.Manager.IComputable
+	public class gsl_deriv_forward : IComputable
 	{
 		static SMath.Manager.Entry _func;
 		static SMath.Math.Store _store;
@@ -78,6 +88,14 @@ namespace GNUScientificLibrary.Functions
             return new SMath.Manager.TermInfo(term.Text, term.Type, whole, SMath.Manager.FunctionSections.Default, true, array);
         }
         [return: TMarshal(TUnmanagedType.U1)]
+        public virtual unsafe bool TryEvaluateExpression(TEntry value, TStore context, ref TEntry result)
+        {
+            _func=value.Items[0];
+            _store=context;
+            result=gsl_deriv.Evaluate(Module1.gsl_deriv_forward, fun, value, context);
+            return true;
+        }
+        [return: TMarshal(TUnmanagedType.U1)]
         public virtual bool NumericEvaluation(TTerm value, TNumber[] args, ref TNumber result)
         {
 			return true;
@@ -85,7 +103,7 @@ namespace GNUScientificLibrary.Functions
 	}
 
     [TComputable("gsl_interp", 1, 4)]
-    public partial class gsl_interp : SMath.Manager.IComputable
+    public partial class gsl_interp : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {
@@ -144,7 +162,7 @@ namespace GNUScientificLibrary.Functions
     }
 
     [TComputable("gsl_sf_airy", 1, 2)]
-    public partial class gsl_sf_airy : SMath.Manager.IComputable
+    public partial class gsl_sf_airy : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {
@@ -197,7 +215,7 @@ namespace GNUScientificLibrary.Functions
     }
 
     [TComputable("gsl_sf_bessel", 1, 2, 3)]
-    public class gsl_sf_bessel : SMath.Manager.IComputable
+    public class gsl_sf_bessel : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {
@@ -273,10 +291,51 @@ namespace GNUScientificLibrary.Functions
             result=TEntry.Create(new TDouble("\""+text+"\"").ToTerms());
             return true;
         }
+        // (flags, x) and (flags, n|nu|l, x): the first word names gsl_sf_bessel_<name>, case-sensitive as the help lists it
+        // (ν read as nu); GSL holds i and k only scaled: unscaled, i_l(x) = e^|x|·scaled and k_l(x) = e^-x·scaled.
+        [return: TMarshal(TUnmanagedType.U1)]
+        public virtual bool NumericEvaluation(TTerm value, TNumber[] args, ref TNumber result)
+        {
+            if(args.Length<2)return false;
+            string[] flags=TTermsConverter.DecodeText(((TDouble)args[0].obj).Text).Trim(new char[]{'"'}).Replace(" ", "").Split('|');
+            if(!System.Text.RegularExpressions.Regex.IsMatch(flags[0], "^([IJYK][01nν]|[ijyk][012l])$"))return false;
+            string name=flags[0].Replace("ν", "nu");
+            double x=args[args.Length-1].obj.ToDouble(),number;
+            if(args.Length==3 && name=="Knu" && flags.Contains("e10")){
+                gsl32.gsl_sf_result_e10 e10;
+                Module1.gsl_sf_bessel_Knu_scaled_e10_e(args[1].obj.ToDouble(), x, out e10);
+                result=column(new double[]{e10.val, e10.e10});
+                return true;
+            }
+            if(args.Length==3 && name=="Jnu" && flags.Contains("sequence")){
+                double[] v=((TMatrix)args[2]).unit.Cast<TNumber>().Select(n => n.obj.ToDouble()).ToArray();
+                Module1.gsl_sf_bessel_sequence_Jnu_e(args[1].obj.ToDouble(), Module1.GSL_PREC_DOUBLE, (UIntPtr)v.Length, v);
+                result=column(v);
+                return true;
+            }
+            if(args.Length==3 && name=="jl" && flags.Contains("steed")){
+                double[] jl=new double[(int)args[1].obj.ToDouble()+1];
+                Module1.gsl_sf_bessel_jl_steed_array(jl.Length-1, x, jl);
+                result=column(jl);
+                return true;
+            }
+            bool spherical=name[0]=='i' || name[0]=='k';
+            string function="gsl_sf_bessel_"+(flags.Contains("zero") ? "zero_" : flags.Contains("ln") ? "ln" : "")+name+(flags.Contains("scaled") || spherical ? "_scaled" : "");
+            if(!Module1.call(function, out number, args.Skip(1).Select(a => a.obj.ToDouble()).ToArray()))return false;
+            if(spherical && !flags.Contains("scaled"))number*=Math.Exp(name[0]=='i' ? Math.Abs(x) : -x);
+            result=number;
+            return true;
+        }
+        static TNumber column(double[] values)
+        {
+            TNumber[,] unit=new TNumber[values.Length, 1];
+            for(int i=0;i<values.Length;i++)unit[i, 0]=values[i];
+            return new TNumber(new TMatrix(unit));
+        }
     }
 
     [TComputable("gsl_sf_clausen", 1)]
-    public class gsl_sf_clausen : SMath.Manager.IComputable
+    public class gsl_sf_clausen : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {
@@ -293,11 +352,17 @@ namespace GNUScientificLibrary.Functions
         public virtual bool TryEvaluateExpression(TEntry value, TStore context, ref TEntry result)
         {
         	return false;
+        }
+        [return: TMarshal(TUnmanagedType.U1)]
+        public virtual bool NumericEvaluation(TTerm value, TNumber[] args, ref TNumber result)
+        {
+            result=Module1.gsl_sf_clausen(args[0].obj.ToDouble());
+            return true;
         }
     }
 
     [TComputable("gsl_sf_dawson", 1)]
-    public class gsl_sf_dawson : SMath.Manager.IComputable
+    public class gsl_sf_dawson : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {
@@ -315,10 +380,16 @@ namespace GNUScientificLibrary.Functions
         {
         	return false;
         }
+        [return: TMarshal(TUnmanagedType.U1)]
+        public virtual bool NumericEvaluation(TTerm value, TNumber[] args, ref TNumber result)
+        {
+            result=Module1.gsl_sf_dawson(args[0].obj.ToDouble());
+            return true;
+        }
     }
 
     [TComputable("gsl_sf_debye", 2)]
-    public class gsl_sf_debye : SMath.Manager.IComputable
+    public class gsl_sf_debye : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {
@@ -339,10 +410,24 @@ namespace GNUScientificLibrary.Functions
         {
         	return false;
         }
+        [return: TMarshal(TUnmanagedType.U1)]
+        public virtual bool NumericEvaluation(TTerm value, TNumber[] args, ref TNumber result)
+        {
+            double x=args[1].obj.ToDouble();
+            switch((int)args[0].obj.ToDouble()){
+                case 1: result=Module1.gsl_sf_debye_1(x); return true;
+                case 2: result=Module1.gsl_sf_debye_2(x); return true;
+                case 3: result=Module1.gsl_sf_debye_3(x); return true;
+                case 4: result=Module1.gsl_sf_debye_4(x); return true;
+                case 5: result=Module1.gsl_sf_debye_5(x); return true;
+                case 6: result=Module1.gsl_sf_debye_6(x); return true;
+                default: return false;
+            }
+        }
     }
 
     [TComputable("gsl_sf_dilog", 1)]
-    public class gsl_sf_dilog : SMath.Manager.IComputable
+    public class gsl_sf_dilog : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {
@@ -360,10 +445,16 @@ namespace GNUScientificLibrary.Functions
         {
         	return false;
         }
+        [return: TMarshal(TUnmanagedType.U1)]
+        public virtual bool NumericEvaluation(TTerm value, TNumber[] args, ref TNumber result)
+        {
+            result=Module1.gsl_sf_dilog(args[0].obj.ToDouble());
+            return true;
+        }
     }
 
     [TComputable("gsl_sf_ellint_D", 2)]
-    public class gsl_sf_ellint_D : SMath.Manager.IComputable
+    public class gsl_sf_ellint_D : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {
@@ -383,11 +474,17 @@ namespace GNUScientificLibrary.Functions
         public virtual bool TryEvaluateExpression(TEntry value, TStore context, ref TEntry result)
         {
         	return false;
+        }
+        [return: TMarshal(TUnmanagedType.U1)]
+        public virtual bool NumericEvaluation(TTerm value, TNumber[] args, ref TNumber result)
+        {
+            result=Module1.gsl_sf_ellint_D(args[0].obj.ToDouble(), args[1].obj.ToDouble(), Module1.GSL_PREC_DOUBLE);
+            return true;
         }
     }
 
     [TComputable("gsl_sf_ellint_Dcomp", 1)]
-    public class gsl_sf_ellint_Dcomp : SMath.Manager.IComputable
+    public class gsl_sf_ellint_Dcomp : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {
@@ -405,10 +502,16 @@ namespace GNUScientificLibrary.Functions
         {
         	return false;
         }
+        [return: TMarshal(TUnmanagedType.U1)]
+        public virtual bool NumericEvaluation(TTerm value, TNumber[] args, ref TNumber result)
+        {
+            result=Module1.gsl_sf_ellint_Dcomp(args[0].obj.ToDouble(), Module1.GSL_PREC_DOUBLE);
+            return true;
+        }
     }
 
-    [TComputable("gsl_sf_ellint_E", 1)]
-    public class gsl_sf_ellint_E : SMath.Manager.IComputable
+    [TComputable("gsl_sf_ellint_E", 2)]
+    public class gsl_sf_ellint_E : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {
@@ -428,11 +531,17 @@ namespace GNUScientificLibrary.Functions
         public virtual bool TryEvaluateExpression(TEntry value, TStore context, ref TEntry result)
         {
         	return false;
+        }
+        [return: TMarshal(TUnmanagedType.U1)]
+        public virtual bool NumericEvaluation(TTerm value, TNumber[] args, ref TNumber result)
+        {
+            result=Module1.gsl_sf_ellint_E(args[0].obj.ToDouble(), args[1].obj.ToDouble(), Module1.GSL_PREC_DOUBLE);
+            return true;
         }
     }
 
     [TComputable("gsl_sf_ellint_Ecomp", 1)]
-    public class gsl_sf_ellint_Ecomp : SMath.Manager.IComputable
+    public class gsl_sf_ellint_Ecomp : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {
@@ -450,10 +559,16 @@ namespace GNUScientificLibrary.Functions
         {
         	return false;
         }
+        [return: TMarshal(TUnmanagedType.U1)]
+        public virtual bool NumericEvaluation(TTerm value, TNumber[] args, ref TNumber result)
+        {
+            result=Module1.gsl_sf_ellint_Ecomp(args[0].obj.ToDouble(), Module1.GSL_PREC_DOUBLE);
+            return true;
+        }
     }
 
     [TComputable("gsl_sf_ellint_F", 2)]
-    public class gsl_sf_ellint_Fcomp : SMath.Manager.IComputable
+    public class gsl_sf_ellint_Fcomp : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {
@@ -474,10 +589,16 @@ namespace GNUScientificLibrary.Functions
         {
         	return false;
         }
+        [return: TMarshal(TUnmanagedType.U1)]
+        public virtual bool NumericEvaluation(TTerm value, TNumber[] args, ref TNumber result)
+        {
+            result=Module1.gsl_sf_ellint_F(args[0].obj.ToDouble(), args[1].obj.ToDouble(), Module1.GSL_PREC_DOUBLE);
+            return true;
+        }
     }
 
     [TComputable("gsl_sf_ellint_Kcomp", 1)]
-    public class gsl_sf_ellint_Kcomp : SMath.Manager.IComputable
+    public class gsl_sf_ellint_Kcomp : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {
@@ -495,10 +616,16 @@ namespace GNUScientificLibrary.Functions
         {
         	return false;
         }
+        [return: TMarshal(TUnmanagedType.U1)]
+        public virtual bool NumericEvaluation(TTerm value, TNumber[] args, ref TNumber result)
+        {
+            result=Module1.gsl_sf_ellint_Kcomp(args[0].obj.ToDouble(), Module1.GSL_PREC_DOUBLE);
+            return true;
+        }
     }
 
     [TComputable("gsl_sf_ellint_P", 3)]
-    public class gsl_sf_ellint_P : SMath.Manager.IComputable
+    public class gsl_sf_ellint_P : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {
@@ -522,10 +649,16 @@ namespace GNUScientificLibrary.Functions
         {
         	return false;
         }
+        [return: TMarshal(TUnmanagedType.U1)]
+        public virtual bool NumericEvaluation(TTerm value, TNumber[] args, ref TNumber result)
+        {
+            result=Module1.gsl_sf_ellint_P(args[0].obj.ToDouble(), args[1].obj.ToDouble(), args[2].obj.ToDouble(), Module1.GSL_PREC_DOUBLE);
+            return true;
+        }
     }
 
     [TComputable("gsl_sf_ellint_Pcomp", 2)]
-    public class gsl_sf_ellint_Pcomp : SMath.Manager.IComputable
+    public class gsl_sf_ellint_Pcomp : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {
@@ -545,6 +678,12 @@ namespace GNUScientificLibrary.Functions
         public virtual bool TryEvaluateExpression(TEntry value, TStore context, ref TEntry result)
         {
         	return false;
+        }
+        [return: TMarshal(TUnmanagedType.U1)]
+        public virtual bool NumericEvaluation(TTerm value, TNumber[] args, ref TNumber result)
+        {
+            result=Module1.gsl_sf_ellint_Pcomp(args[0].obj.ToDouble(), args[1].obj.ToDouble(), Module1.GSL_PREC_DOUBLE);
+            return true;
         }
     }
 }

@@ -35,7 +35,7 @@ namespace GNUScientificLibrary
             if (value.ArgsCount == 1)
             {
             Term term_cmd = value.Items[0].ToTerm();
-            if ((term_cmd.Type) != TermType.String) return false;
+            if ((term_cmd.Type) != TermType.Text) return false;
             string cmd = TermsConverter.DecodeText(term_cmd.Text).Trim(new[] { '"' }).Replace(" ", "").ToLower();
             if (cmd.Equals("?") || cmd.Equals("help"))
             {

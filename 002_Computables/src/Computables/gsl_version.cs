@@ -4,7 +4,7 @@ using SMath.Math.Numeric;
 
 namespace GNUScientificLibrary
 {
-	[Computable("gsl_version", new int[1])]
+	[Computable("gsl_version", new int[] { 0 })]
 	public class gsl_version : Computable
 	{
 		public override bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)
