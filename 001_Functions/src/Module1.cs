@@ -13,6 +13,8 @@ namespace gsl
 
         public const uint GSL_PREC_DOUBLE = 0;
 
+        static readonly System.IntPtr library = NativeLibrary.Load(GSL, typeof(Module1).Assembly, null);
+
         // GSL's default error handler aborts the whole host on a domain error; with it off the functions return NaN.
         static Module1()
         {
@@ -30,7 +32,7 @@ namespace gsl
         // The pointer that a GSL data symbol holds: a step or interpolation type, gsl_version.
         public static System.IntPtr symbol(string name)
         {
-            return Marshal.ReadIntPtr(NativeLibrary.GetExport(NativeLibrary.Load(GSL, typeof(Module1).Assembly, null), name));
+            return Marshal.ReadIntPtr(NativeLibrary.GetExport(library, name));
         }
 
         // Calls the GSL function bound below under that name, each argument converted to its parameter's type;
