@@ -52,6 +52,28 @@ public class OdeTests : Worksheet
     }
 
     [Fact]
+    public void OneEquationWithIcsAsANumber()
+    {
+        // y′ = −y as E(t,y) = −y
+        store.Add(new Definition("E", new[] { "t", "y" }, a => -a[1].obj.ToDouble()));
+        TNumber[,] rows = ((TMatrix)Evaluate("gslrkf45", Number(1), Number(0), Number(1), Number(4), Name("E"))).unit;
+        Assert.Equal(5, rows.GetLength(0));
+        Assert.Equal(2, rows.GetLength(1));
+        for (int i = 0; i < 5; i++)
+        {
+            Assert.Equal(i / 4.0, rows[i, 0].obj.ToDouble(), 12);
+            Assert.Equal(Math.Exp(-i / 4.0), rows[i, 1].obj.ToDouble(), 1e-5);
+        }
+    }
+
+    [Fact]
+    public void AnUndefinedSystemIsNamed()
+    {
+        Exception error = Assert.Throws<Exception>(() => Solve("gslrk4", Name("Q")));
+        Assert.Equal("Q not defined.", error.Message);
+    }
+
+    [Fact]
     public void Help()
     {
         string[] lines = { "(cmd)", "(ode,y(x),xmax)", "(ode,y(x),xmax,steps)", "(ics,xmin,xmax,steps,D(x,y))", "(ics,xmin,xmax,steps,D(x,y),J(x,y))" };

@@ -53,6 +53,8 @@ namespace SMath.Manager
 
         public Term ToTerm() => new Term(Text, Type, ArgsCount);
 
+        public override string ToString() => Text;
+
         // Builds the tree from terms in reverse Polish order: a term takes the ArgsCount entries before it as Items.
         public static Entry Create(Term[] terms)
         {

@@ -22,7 +22,8 @@ namespace SMath.Math.Numeric
 
         public static implicit operator TNumber(double value) => new TNumber(new TDouble(value));
 
-        public static explicit operator TMatrix(TNumber number) => (TMatrix)number.obj;
+        // A matrix as it is, a number as the 1×1 matrix holding it.
+        public static explicit operator TMatrix(TNumber number) => number.obj as TMatrix ?? new TMatrix(new[,] { { number } });
     }
 
     // A number, or a text when quoted.
