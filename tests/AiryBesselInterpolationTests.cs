@@ -59,6 +59,8 @@ public class AiryBesselInterpolationTests : Worksheet
         Assert.Equal(1, Value("gsl_interp", Text("cspline|periodic"), Column(0, 1, 2, 3), Column(0, 1, 0, 0), Number(1)), 14);
         Assert.True(double.IsNaN(Value("gsl_interp", Text("linear"), Column(0, 1, 2), Column(0, 10, 30), Number(3))));
         Assert.Null(Evaluate("gsl_interp", Text("bezier"), Column(0, 1, 2), Column(0, 10, 30), Number(0.5)));
+        Assert.Null(Evaluate("gsl_interp", Text("linear"), Column(0, 1, 2), Column(0, 10), Number(1.5)));
+        Assert.Null(Evaluate("gsl_interp", Text("linear"), Column(0, 1, 1), Column(0, 10, 30), Number(0.5)));
         Assert.Equal(Lines("gsl_interp(cmd)", "gsl_interp(type,vx,vy,x)"), Answer("gsl_interp", Text("help")));
         Assert.Equal("\"linear|polynomial|cspline|akima|steffen|periodic\"", Answer("gsl_interp", Text("types")));
     }

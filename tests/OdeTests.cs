@@ -67,6 +67,15 @@ public class OdeTests : Worksheet
     }
 
     [Fact]
+    public void AFailedStepIsAnError()
+    {
+        // y′ = y², y(0) = 1: y = 1/(1 − t) has no value at t = 1
+        store.Add(new Definition("E", new[] { "t", "y" }, a => Math.Pow(a[1].obj.ToDouble(), 2)));
+        Exception error = Assert.Throws<Exception>(() => Evaluate("gslrkf45", Number(1), Number(0), Number(2), Number(2), Name("E")));
+        Assert.StartsWith("gslrkf45: failure at t = 1.", error.Message);
+    }
+
+    [Fact]
     public void AnUndefinedSystemIsNamed()
     {
         Exception error = Assert.Throws<Exception>(() => Solve("gslrk4", Name("Q")));

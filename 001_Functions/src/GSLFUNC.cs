@@ -182,7 +182,8 @@ public class gsl_descriptions
 
         if (stream == null)
             return new Dictionary<string, string>();
-        return TinyJson.JSONParser.FromJson<Dictionary<string, string>>(new System.IO.StreamReader(stream).ReadToEnd());
+        using (var reader = new System.IO.StreamReader(stream))
+            return TinyJson.JSONParser.FromJson<Dictionary<string, string>>(reader.ReadToEnd());
     }
 
     static Dictionary<string, string> items = _initializer();

@@ -164,5 +164,6 @@ namespace gsl
         [DllImport(GSL)] public static extern System.IntPtr gsl_odeiv2_driver_alloc_y_new(gsl_odeiv2_system* sys, System.IntPtr T, double hstart, double epsabs, double epsrel);
         [DllImport(GSL)] public static extern int gsl_odeiv2_driver_apply(System.IntPtr d, double* t, double t1, double[] y);
         [DllImport(GSL)] public static extern void gsl_odeiv2_driver_free(System.IntPtr d);
+        [DllImport(GSL)] public static extern System.IntPtr gsl_strerror(int gsl_errno);
     }
 }

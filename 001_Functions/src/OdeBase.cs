@@ -36,8 +36,12 @@ namespace GNUScientificLibrary.Functions
             TNumber[,] rows = new TNumber[steps + 1, n + 1];
             for (int i = 0; i <= steps; i++)
             {
-                if (i > 0)
-                    Module1.gsl_odeiv2_driver_apply(driver, &t, xmin + i * h, y);
+                int status = i > 0 ? Module1.gsl_odeiv2_driver_apply(driver, &t, xmin + i * h, y) : 0;
+                if (status != 0)
+                {
+                    Module1.gsl_odeiv2_driver_free(driver);
+                    throw new Exception(value.Text + ": " + Marshal.PtrToStringAnsi(Module1.gsl_strerror(status)) + " at t = " + t + ".");
+                }
                 rows[i, 0] = t;
                 for (int k = 0; k < n; k++)
                     rows[i, k + 1] = y[k];

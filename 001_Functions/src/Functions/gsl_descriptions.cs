@@ -26,7 +26,7 @@ namespace GNUScientificLibrary.Functions {
                 s = assembly.GetManifestResourceStream(name);
                 if (s == null)
                     return new Dictionary<string, string>();
-                var sReader = new StreamReader(s);
+                using var sReader = new StreamReader(s);
                 var json = sReader.ReadToEnd();
                 result = JSONParser.FromJson<Dictionary<string, string>>(json);
                 return result;
@@ -38,7 +38,7 @@ namespace GNUScientificLibrary.Functions {
                 s = assembly.GetManifestResourceStream(name);
                 if(s == null)
                     return new Dictionary<string, string>();
-                var sReader = new StreamReader(s);
+                using var sReader = new StreamReader(s);
                 var json = sReader.ReadToEnd();
                 result = JSONParser.FromJson<Dictionary<string, string>>(json);
                 return result;

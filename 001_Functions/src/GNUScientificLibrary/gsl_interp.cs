@@ -18,15 +18,18 @@ namespace GNUScientificLibrary.Functions
                 return false;
             double[] xa = ((TMatrix)args[1]).unit.Cast<TNumber>().Select(n => n.obj.ToDouble()).ToArray();
             double[] ya = ((TMatrix)args[2]).unit.Cast<TNumber>().Select(n => n.obj.ToDouble()).ToArray();
+            if (ya.Length < xa.Length)
+                return false;
             System.IntPtr interp = Module1.gsl_interp_alloc(Module1.symbol("gsl_interp_" + type), (System.UIntPtr)xa.Length);
             if (interp == System.IntPtr.Zero)
                 return false;
             System.IntPtr accel = Module1.gsl_interp_accel_alloc();
-            Module1.gsl_interp_init(interp, xa, ya, (System.UIntPtr)xa.Length);
-            result = Module1.gsl_interp_eval(interp, xa, ya, args[3].obj.ToDouble(), accel);
+            bool initialized = Module1.gsl_interp_init(interp, xa, ya, (System.UIntPtr)xa.Length) == 0;
+            if (initialized)
+                result = Module1.gsl_interp_eval(interp, xa, ya, args[3].obj.ToDouble(), accel);
             Module1.gsl_interp_accel_free(accel);
             Module1.gsl_interp_free(interp);
-            return true;
+            return initialized;
         }
     }
 }
