@@ -47,6 +47,8 @@ public class AiryBesselInterpolationTests : Worksheet
             Values(Evaluate("gsl_sf_bessel", Text("jl|steed"), Number(2), Number(x))), new Tolerance(1e-14));
         Assert.Equal(new[] { Math.Sqrt(2 / Math.PI) * Math.Sin(1), Math.Sqrt(1 / Math.PI) * Math.Sin(2) },
             Values(Evaluate("gsl_sf_bessel", Text("Jν|sequence"), Number(0.5), Column(1, 2))), new Tolerance(1e-14));
+        Assert.Null(Evaluate("gsl_sf_bessel", Text("Jν|sequence"), Number(0.5), Column(2, 1)));
+        Assert.Null(Evaluate("gsl_sf_bessel", Text("jl|steed"), Number(2), Number(-1)));
         Assert.Equal(new[] { Math.Sqrt(Math.PI / 4), 0 },
             Values(Evaluate("gsl_sf_bessel", Text("Kν|e10"), Number(0.5), Number(2))), new Tolerance(1e-14));
     }

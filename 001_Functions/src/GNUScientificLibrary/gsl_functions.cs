@@ -309,13 +309,13 @@ namespace GNUScientificLibrary.Functions
             }
             if(args.Length==3 && name=="Jnu" && flags.Contains("sequence")){
                 double[] v=((TMatrix)args[2]).unit.Cast<TNumber>().Select(n => n.obj.ToDouble()).ToArray();
-                Module1.gsl_sf_bessel_sequence_Jnu_e(args[1].obj.ToDouble(), Module1.GSL_PREC_DOUBLE, (UIntPtr)v.Length, v);
+                if(Module1.gsl_sf_bessel_sequence_Jnu_e(args[1].obj.ToDouble(), Module1.GSL_PREC_DOUBLE, (UIntPtr)v.Length, v)!=0)return false;
                 result=column(v);
                 return true;
             }
             if(args.Length==3 && name=="jl" && flags.Contains("steed")){
                 double[] jl=new double[(int)args[1].obj.ToDouble()+1];
-                Module1.gsl_sf_bessel_jl_steed_array(jl.Length-1, x, jl);
+                if(Module1.gsl_sf_bessel_jl_steed_array(jl.Length-1, x, jl)!=0)return false;
                 result=column(jl);
                 return true;
             }
