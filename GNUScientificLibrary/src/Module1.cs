@@ -13,7 +13,7 @@ namespace gsl
 
         public const uint GSL_PREC_DOUBLE = 0;
 
-        static readonly System.IntPtr library = NativeLibrary.Load(GSL, typeof(Module1).Assembly, null);
+        static readonly IntPtr library = NativeLibrary.Load(GSL, typeof(Module1).Assembly, null);
 
         // GSL's default error handler aborts the whole host on a domain error; with it off the functions return NaN.
         static Module1()
@@ -21,7 +21,7 @@ namespace gsl
             gsl_set_error_handler_off();
         }
 
-        [DllImport(GSL)] static extern System.IntPtr gsl_set_error_handler_off();
+        [DllImport(GSL)] static extern IntPtr gsl_set_error_handler_off();
 
         // Frees native memory.
         public static void ov(void* pointer)
@@ -30,7 +30,7 @@ namespace gsl
         }
 
         // The pointer that a GSL data symbol holds: a step or interpolation type, gsl_version.
-        public static System.IntPtr symbol(string name)
+        public static IntPtr symbol(string name)
         {
             return Marshal.ReadIntPtr(NativeLibrary.GetExport(library, name));
         }
@@ -147,23 +147,23 @@ namespace gsl
         [DllImport(GSL)] public static extern double gsl_sf_bessel_zero_Jnu(double nu, uint s);
         [DllImport(GSL)] public static extern double gsl_sf_bessel_lnKnu(double nu, double x);
         [DllImport(GSL)] public static extern int gsl_sf_bessel_Knu_scaled_e10_e(double nu, double x, out gsl_sf_result_e10 result);
-        [DllImport(GSL)] public static extern int gsl_sf_bessel_sequence_Jnu_e(double nu, uint mode, System.UIntPtr size, double[] v);
+        [DllImport(GSL)] public static extern int gsl_sf_bessel_sequence_Jnu_e(double nu, uint mode, UIntPtr size, double[] v);
         [DllImport(GSL)] public static extern int gsl_sf_bessel_jl_steed_array(int lmax, double x, double[] jl_x_array);
 
-        [DllImport(GSL)] public static extern System.IntPtr gsl_interp_alloc(System.IntPtr T, System.UIntPtr size);
-        [DllImport(GSL)] public static extern int gsl_interp_init(System.IntPtr interp, double[] xa, double[] ya, System.UIntPtr size);
-        [DllImport(GSL)] public static extern double gsl_interp_eval(System.IntPtr interp, double[] xa, double[] ya, double x, System.IntPtr acc);
-        [DllImport(GSL)] public static extern void gsl_interp_free(System.IntPtr interp);
-        [DllImport(GSL)] public static extern System.IntPtr gsl_interp_accel_alloc();
-        [DllImport(GSL)] public static extern void gsl_interp_accel_free(System.IntPtr acc);
+        [DllImport(GSL)] public static extern IntPtr gsl_interp_alloc(IntPtr T, UIntPtr size);
+        [DllImport(GSL)] public static extern int gsl_interp_init(IntPtr interp, double[] xa, double[] ya, UIntPtr size);
+        [DllImport(GSL)] public static extern double gsl_interp_eval(IntPtr interp, double[] xa, double[] ya, double x, IntPtr acc);
+        [DllImport(GSL)] public static extern void gsl_interp_free(IntPtr interp);
+        [DllImport(GSL)] public static extern IntPtr gsl_interp_accel_alloc();
+        [DllImport(GSL)] public static extern void gsl_interp_accel_free(IntPtr acc);
 
         [DllImport(GSL)] public static extern int gsl_deriv_central(ref gsl_function f, double x, double h, out double result, out double abserr);
         [DllImport(GSL)] public static extern int gsl_deriv_forward(ref gsl_function f, double x, double h, out double result, out double abserr);
         [DllImport(GSL)] public static extern int gsl_deriv_backward(ref gsl_function f, double x, double h, out double result, out double abserr);
 
-        [DllImport(GSL)] public static extern System.IntPtr gsl_odeiv2_driver_alloc_y_new(gsl_odeiv2_system* sys, System.IntPtr T, double hstart, double epsabs, double epsrel);
-        [DllImport(GSL)] public static extern int gsl_odeiv2_driver_apply(System.IntPtr d, double* t, double t1, double[] y);
-        [DllImport(GSL)] public static extern void gsl_odeiv2_driver_free(System.IntPtr d);
-        [DllImport(GSL)] public static extern System.IntPtr gsl_strerror(int gsl_errno);
+        [DllImport(GSL)] public static extern IntPtr gsl_odeiv2_driver_alloc_y_new(gsl_odeiv2_system* sys, IntPtr T, double hstart, double epsabs, double epsrel);
+        [DllImport(GSL)] public static extern int gsl_odeiv2_driver_apply(IntPtr d, double* t, double t1, double[] y);
+        [DllImport(GSL)] public static extern void gsl_odeiv2_driver_free(IntPtr d);
+        [DllImport(GSL)] public static extern IntPtr gsl_strerror(int gsl_errno);
     }
 }

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using SMath.Manager;
 using SMath.Math;
 using SMath.Math.Numeric;
-using GNUScientificLibrary.IntPtr;
 using gsl;
 using gsl32;
 
@@ -32,7 +31,7 @@ namespace GNUScientificLibrary.Functions
             gsl_odeiv2_system sys = new gsl_odeiv2_system { function = Marshal.GetFunctionPointerForDelegate(f), jacobian = Marshal.GetFunctionPointerForDelegate(j), dimension = (UIntPtr)n, @params = &n };
             string step = value.Text == "gslmsdbf" ? "msbdf" : value.Text.Substring("gsl".Length);
             double h = (xmax - xmin) / steps, t = xmin;
-            System.IntPtr driver = Module1.gsl_odeiv2_driver_alloc_y_new(&sys, Module1.symbol("gsl_odeiv2_step_" + step), h, DefaultAbsTol, DefaultRelTol);
+            IntPtr driver = Module1.gsl_odeiv2_driver_alloc_y_new(&sys, Module1.symbol("gsl_odeiv2_step_" + step), h, DefaultAbsTol, DefaultRelTol);
             TNumber[,] rows = new TNumber[steps + 1, n + 1];
             for (int i = 0; i <= steps; i++)
             {

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using SMath.Math;
 using SMath.Math.Numeric;
 using SMath.Manager;
-using GNUScientificLibrary.IntPtr;
 using gsl;
 using gsl32;
 

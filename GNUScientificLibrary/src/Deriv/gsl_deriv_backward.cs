@@ -3,7 +3,6 @@ using System.IO;
 using SMath.Math;
 using SMath.Math.Numeric;
 using SMath.Manager;
-using GNUScientificLibrary.IntPtr;
 
 namespace GNUScientificLibrary.Functions
 {

@@ -3,7 +3,6 @@ using SMath.Math;
 using SMath.Manager;
 using SMath.Math.Numeric;
 using GNUScientificLibrary;
-using GNUScientificLibrary.IntPtr;
 
 namespace GNUScientificLibrary.Functions
 {

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using SMath.Manager;
 using SMath.Math.Numeric;
@@ -20,11 +21,11 @@ namespace GNUScientificLibrary.Functions
             double[] ya = ((TMatrix)args[2]).unit.Cast<TNumber>().Select(n => n.obj.ToDouble()).ToArray();
             if (ya.Length < xa.Length)
                 return false;
-            System.IntPtr interp = Module1.gsl_interp_alloc(Module1.symbol("gsl_interp_" + type), (System.UIntPtr)xa.Length);
-            if (interp == System.IntPtr.Zero)
+            IntPtr interp = Module1.gsl_interp_alloc(Module1.symbol("gsl_interp_" + type), (UIntPtr)xa.Length);
+            if (interp == IntPtr.Zero)
                 return false;
-            System.IntPtr accel = Module1.gsl_interp_accel_alloc();
-            bool initialized = Module1.gsl_interp_init(interp, xa, ya, (System.UIntPtr)xa.Length) == 0;
+            IntPtr accel = Module1.gsl_interp_accel_alloc();
+            bool initialized = Module1.gsl_interp_init(interp, xa, ya, (UIntPtr)xa.Length) == 0;
             if (initialized)
                 result = Module1.gsl_interp_eval(interp, xa, ya, args[3].obj.ToDouble(), accel);
             Module1.gsl_interp_accel_free(accel);
