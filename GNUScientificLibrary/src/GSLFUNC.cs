@@ -24,15 +24,15 @@ namespace msclr
             unsafe sbyte* _ptr;
             unsafe void free_pointer()
             {
-                Module1.ov((void*)_ptr);
+                Module1.free((void*)_ptr);
                 GC.KeepAlive(this);
             }
             [HandleProcessCorruptedStateExceptions]
-            unsafe protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+            unsafe protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
-                    Module1.ov((void*)_ptr);
+                    Module1.free((void*)_ptr);
                     GC.KeepAlive(this);
                 }
                 else
@@ -72,10 +72,10 @@ namespace msclr
             [HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose
             (
-                [MarshalAs(UnmanagedType.U1)] bool A_0
+                [MarshalAs(UnmanagedType.U1)] bool disposing
             )
             {
-                if (A_0)
+                if (disposing)
                 {
                     free_string();
                 }
@@ -103,13 +103,13 @@ namespace msclr
             {
                 foreach (var i in _clean_up_list)
                 {
-                    var motrx = i as IDisposable; if (motrx != null)
-                        motrx.Dispose();
+                    var disposable = i as IDisposable; if (disposable != null)
+                        disposable.Dispose();
                 }
             }
-            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
                     clean_up();
                 }
@@ -237,8 +237,8 @@ namespace GNUScientificLibrary.Functions
         {
             int i;
             int dim = *(int*)@params;
-            var daet = SMath.Manager.Entry.Create(new SMath.Math.Numeric.TDouble(t).ToTerms());
-            system.Items[0] = daet;
+            var time = SMath.Manager.Entry.Create(new SMath.Math.Numeric.TDouble(t).ToTerms());
+            system.Items[0] = time;
             if (isMatrix)
             {
                 SMath.Math.Numeric.TNumber[,] vals = new SMath.Math.Numeric.TNumber[dim, 1];
@@ -292,9 +292,9 @@ namespace GNUScientificLibrary.Functions
             if (sysfunc.Type == SMath.Manager.TermType.Operator)
                 if (sysfunc.Text == ":")
                 {
-                    SMath.Manager.Entry lifo = sysfunc.Items[0];
+                    SMath.Manager.Entry left = sysfunc.Items[0];
                     SMath.Math.Computation.Preprocessing(sysfunc, context);
-                    sysfunc = lifo;
+                    sysfunc = left;
                 }
             if (sysfunc.Type == SMath.Manager.TermType.Operand)
             {
@@ -322,9 +322,9 @@ namespace GNUScientificLibrary.Functions
             if (jacfunc.Type == SMath.Manager.TermType.Operator)
                 if (jacfunc.Text == ":")
                 {
-                    SMath.Manager.Entry lifo = jacfunc.Items[0];
+                    SMath.Manager.Entry left = jacfunc.Items[0];
                     SMath.Math.Computation.Preprocessing(jacfunc, context);
-                    jacfunc = lifo;
+                    jacfunc = left;
                 }
             if (jacfunc.Type == SMath.Manager.TermType.Operand)
             {
@@ -426,7 +426,7 @@ namespace GNUScientificLibrary.Functions
                     return false;
                 }
             }
-            bool result2 = false;
+            bool evaluated = false;
             object[] parameters = new object[]
 			{
 				value,
@@ -435,7 +435,7 @@ namespace GNUScientificLibrary.Functions
 			};
             try
             {
-                result2 = (bool)ODEBaseType.InvokeMember("Evaluate", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Static, null, null, parameters);
+                evaluated = (bool)ODEBaseType.InvokeMember("Evaluate", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Static, null, null, parameters);
                 result = (SMath.Manager.Entry)parameters[2];
             }
             catch (Exception ex)
@@ -451,7 +451,7 @@ namespace GNUScientificLibrary.Functions
                 }
                 throw new Exception(message);
             }
-            return result2;
+            return evaluated;
         }
 
         protected double DefaultAbsTol = 0.0000001;

@@ -24,7 +24,7 @@ namespace gsl
         [DllImport(GSL)] static extern IntPtr gsl_set_error_handler_off();
 
         // Frees native memory.
-        public static void ov(void* pointer)
+        public static void free(void* pointer)
         {
             NativeMemory.Free(pointer);
         }

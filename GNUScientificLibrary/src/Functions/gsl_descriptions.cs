@@ -14,12 +14,12 @@ namespace GNUScientificLibrary.Functions {
             System.IO.Stream s = null;
             string currentLanguage = "ENG";
             var result = new Dictionary<string,string>();
-            SessionOptions sStettings = null;
+            SessionOptions settings = null;
             new AppSettings();
-            AppSettings.Load(out sStettings);
+            AppSettings.Load(out settings);
             var assembly = Assembly.GetExecutingAssembly();
             var res = assembly.GetManifestResourceNames();
-            currentLanguage = sStettings.Lang3Letter;
+            currentLanguage = settings.Lang3Letter;
             name = string.Format("descriptions.{0}.json", currentLanguage);
             if (res.Contains(name))
             {

@@ -125,8 +125,8 @@ namespace GNUScientificLibrary
             Store point = store;
             Entry udf = system;
 
-            var p = Entry.Create(new TDouble(t).ToTerms());
-            udf.Items[0] = p;
+            var time = Entry.Create(new TDouble(t).ToTerms());
+            udf.Items[0] = time;
              
             if (isMatrix) {
                 var matr = new TNumber[n,1];
@@ -134,11 +134,11 @@ namespace GNUScientificLibrary
                 for (int i = 0; i < n; i++) {
                     matr[i, 0] = y[i];
                 }
-                Entry mat = Entry.Create(new TMatrix(matr).ToTerms());
-                udf.Items[1] = mat;
+                Entry state = Entry.Create(new TMatrix(matr).ToTerms());
+                udf.Items[1] = state;
             } else {
-                Entry mat = Entry.Create(new TDouble(*y).ToTerms());
-                udf.Items[1] = mat;
+                Entry state = Entry.Create(new TDouble(*y).ToTerms());
+                udf.Items[1] = state;
             }
             
             var result = (TMatrix)Computation.NumericCalculation(udf, point);

@@ -35,18 +35,18 @@ namespace GNUScientificLibrary{
     public static unsafe void Functions(int n, double t, double* y, double* dy)
     {
       int i;
-      Entry exo;
-      Entry sys;
-      Entry tal;
+      Entry function;
+      Entry state;
+      Entry time;
       Store store1;
 
       store1 = SolveContext.store;
       TMatrix tm;
 
-      exo = SolveContext.system;
+      function = SolveContext.system;
 
-      tal = Entry.Create(new TDouble(t).ToTerms());
-      exo.Items[0] = tal;
+      time = Entry.Create(new TDouble(t).ToTerms());
+      function.Items[0] = time;
 
       if(SolveContext.isMatrix){
         TNumber[,] tn;
@@ -54,14 +54,14 @@ namespace GNUScientificLibrary{
         for(i=0;i<n;i++){
           tn[i,0] = (TNumber)y[i];
         }
-        sys = Entry.Create(new TMatrix(tn).ToTerms());
-        exo.Items[1] = sys;
+        state = Entry.Create(new TMatrix(tn).ToTerms());
+        function.Items[1] = state;
       } else {
-        sys = Entry.Create(new TDouble(*y).ToTerms());
-        exo.Items[1] = sys;
+        state = Entry.Create(new TDouble(*y).ToTerms());
+        function.Items[1] = state;
       }
 
-      tm = (TMatrix) Computation.NumericCalculation(exo, store1);
+      tm = (TMatrix) Computation.NumericCalculation(function, store1);
 
       for(i=0;i<n;i++){
         dy[i] = tm.unit[i,0].obj.ToDouble();

@@ -568,7 +568,7 @@ namespace GNUScientificLibrary.Functions
     }
 
     [TComputable("gsl_sf_ellint_F", 2)]
-    public class gsl_sf_ellint_Fcomp : IComputable
+    public class gsl_sf_ellint_F : IComputable
     {
         public virtual SMath.Manager.TermInfo GetTermInfo(SMath.Manager.Term term, string lang)
         {

@@ -12,7 +12,7 @@ namespace GNUScientificLibrary
     [Computable("gslbsimp", new[] { 1, 3, 4, 5, 6 })]
     public partial class gslbsimp : IComputable
     {
-        #region IComputable interaface implementation
+        #region IComputable interface implementation
 
         public TermInfo GetTermInfo(Term term, string lang)
         {

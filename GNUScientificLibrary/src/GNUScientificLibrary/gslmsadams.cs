@@ -11,7 +11,7 @@ namespace GNUScientificLibrary
     [Computable("gslmsadams", new[] { 1, 3, 4, 5 })]
     public partial class gslmsadams : IComputable
     {
-        #region IComputable interaface implementation
+        #region IComputable interface implementation
 
         public TermInfo GetTermInfo(Term term, string lang)
         {

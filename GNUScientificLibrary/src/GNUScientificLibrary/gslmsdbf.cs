@@ -11,7 +11,7 @@ namespace GNUScientificLibrary
     [Computable("gslmsdbf", new[] { 1, 3, 4, 5, 6 })]
     public partial class gslmsdbf : IComputable
     {
-        #region IComputable interaface implementation
+        #region IComputable interface implementation
 
         public TermInfo GetTermInfo(Term term, string lang)
         {

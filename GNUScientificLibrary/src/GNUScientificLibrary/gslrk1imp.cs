@@ -11,7 +11,7 @@ namespace GNUScientificLibrary
     [Computable("gslrk1imp", new[] { 1, 3, 4, 5, 6 })]
     public partial class gslrk1imp : IComputable
     {
-        #region IComputable interaface implementation
+        #region IComputable interface implementation
 
         public TermInfo GetTermInfo(Term term, string lang)
         {

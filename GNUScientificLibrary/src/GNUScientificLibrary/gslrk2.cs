@@ -11,7 +11,7 @@ namespace GNUScientificLibrary
     [Computable("gslrk2", new[] { 1, 3, 4, 5 })]
     public partial class gslrk2 : IComputable
     {
-        #region IComputable interaface implementation
+        #region IComputable interface implementation
 
         public TermInfo GetTermInfo(Term term, string lang)
         {

@@ -16,8 +16,8 @@ namespace GNUScientificLibrary.Operands
 		}
 		public bool TryEvaluateExpression(Entry value, Store context, ref Entry result)
 		{
-			String close = "\"";
-			result = new Entry (close + 192930145 + close);
+			String quote = "\"";
+			result = new Entry (quote + 192930145 + quote);
 			return true;
 		}
 		public bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)

@@ -16,8 +16,8 @@ namespace GNUScientificLibrary.Operands
 		}
 		public bool TryEvaluateExpression(Entry value, Store context, ref Entry result)
 		{
-			String close = "\"";
-			result = new Entry (close + 1929 + close);
+			String quote = "\"";
+			result = new Entry (quote + 1929 + quote);
 			return true;
 		}
 		public bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)

@@ -11,8 +11,8 @@ namespace GNUScientificLibrary.Operands
 		// GSL's own gsl_version string, as a quoted text.
 		public bool TryEvaluateExpression(Entry value, Store context, ref Entry result)
 		{
-			String close = "\"";
-			result = new Entry (close + Marshal.PtrToStringAnsi(Module1.symbol("gsl_version")) + close);
+			String quote = "\"";
+			result = new Entry (quote + Marshal.PtrToStringAnsi(Module1.symbol("gsl_version")) + quote);
 			return true;
 		}
 	}
