@@ -254,7 +254,7 @@ namespace GNUScientificLibrary.Functions
                 var state = SMath.Manager.Entry.Create(new SMath.Math.Numeric.TDouble(*y).ToTerms());
                 system.Items[1] = state;
             }
-            var calc = (SMath.Math.Numeric.TMatrix)SMath.Math.Computation.NumericCalculation(system, (SMath.Math.Store)store);
+            var calc = (SMath.Math.Numeric.TMatrix)SMath.Math.Computation.NumericCalculation(system, store);
             for (i = 0; i < dim; i++)
             {
                 dy[i] = calc.unit[i, 0].obj.ToDouble();
@@ -399,7 +399,7 @@ namespace GNUScientificLibrary.Functions
                     break;
             }
 
-            return new SMath.Manager.TermInfo(term.Text, term.Type, info, SMath.Manager.FunctionSections.None, true, System.Linq.Enumerable.ToArray<SMath.Manager.ArgumentInfo>((IEnumerable<SMath.Manager.ArgumentInfo>)args));
+            return new SMath.Manager.TermInfo(term.Text, term.Type, info, SMath.Manager.FunctionSections.None, true, args.ToArray());
         }
 
         private static Type ODEBaseType = null;
@@ -413,8 +413,7 @@ namespace GNUScientificLibrary.Functions
                 for (int i = 0; i < assemblies.Length; i++)
                 {
                     Assembly assembly = assemblies[i];
-                    GuidAttribute guidAttribute = (from a in assembly.GetCustomAttributes(false).OfType<GuidAttribute>()
-                                                   select a).FirstOrDefault<GuidAttribute>();
+                    GuidAttribute guidAttribute = assembly.GetCustomAttributes(false).OfType<GuidAttribute>().FirstOrDefault();
                     if (guidAttribute != null && guidAttribute.Value.Equals("ddc09821-49f1-4c21-a829-6499de0a8f06"))
                     {
                         ODEBaseType = assembly.GetType("MathcadToolbox.Functions.ODEBase");
@@ -497,11 +496,7 @@ namespace GNUScientificLibrary.Functions
 								value.Text + "(ics,xmin,xmax,steps,D(x,y))",
 								value.Text + "(ics,xmin,xmax,steps,D(x,y),J(x,y))"
 							};
-                            string str = "\"";
-                            string arg = string.Join(Environment.NewLine, array);
-                            string str2 = "\"";
-                            SMath.Manager.Term[] items = new SMath.Math.Numeric.TDouble(str + arg + str2).ToTerms();
-                            result = SMath.Manager.Entry.Create(items);
+                            result = SMath.Manager.Entry.Create(new SMath.Math.Numeric.TDouble("\"" + string.Join(Environment.NewLine, array) + "\"").ToTerms());
                             return true;
                         }
                     }

@@ -28,7 +28,7 @@ namespace GNUScientificLibrary.Functions
             var helptxt = gsl_descriptions.get(term.ToString());
             var ht = "(f,x,h) " + helptxt;
 			var argi = new ArgumentInfo[3];
-            argi [0] = new ArgumentInfo((ArgumentSections)(ArgumentSections.ExpressionDependancy | ArgumentSections.VariableDependancy), true);
+            argi [0] = new ArgumentInfo(ArgumentSections.ExpressionDependancy | ArgumentSections.VariableDependancy, true);
             argi [1] = new ArgumentInfo(ArgumentSections.ValueOnly);//x
             argi [2] = new ArgumentInfo(ArgumentSections.ValueOnly);//h
 			return new TermInfo(term.Text, term.Type, ht, FunctionSections.Function, true, argi);

@@ -78,7 +78,6 @@ namespace GNUScientificLibrary
 
             bool toReturn = false;
             object[] args = new object[] { value, context, result };
-            Exception funcErr = null;
             try
             {
                 toReturn = (bool)ODEBaseType.InvokeMember("Evaluate",
@@ -87,10 +86,9 @@ namespace GNUScientificLibrary
             }
             catch (Exception ex)
             {
-                funcErr = ex;
                 string msg;
-                if (funcErr.InnerException == null) msg = funcErr.Message;
-                else msg = funcErr.InnerException.Message;
+                if (ex.InnerException == null) msg = ex.Message;
+                else msg = ex.InnerException.Message;
                 throw new Exception(msg);
             }           
 
@@ -122,7 +120,6 @@ namespace GNUScientificLibrary
         
         public unsafe static void Functions(int n, double t, double*y, double*dy)
         {
-            Store point = store;
             Entry udf = system;
 
             var time = Entry.Create(new TDouble(t).ToTerms());
@@ -141,7 +138,7 @@ namespace GNUScientificLibrary
                 udf.Items[1] = state;
             }
             
-            var result = (TMatrix)Computation.NumericCalculation(udf, point);
+            var result = (TMatrix)Computation.NumericCalculation(udf, store);
             
             for (int i = 0; i < n; i++) {
                 dy[i] = result.unit[i, 0].obj.ToDouble();

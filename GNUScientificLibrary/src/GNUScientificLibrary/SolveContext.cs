@@ -52,7 +52,7 @@ namespace GNUScientificLibrary{
         TNumber[,] tn;
         tn = new TNumber[n,1];
         for(i=0;i<n;i++){
-          tn[i,0] = (TNumber)y[i];
+          tn[i,0] = y[i];
         }
         state = Entry.Create(new TMatrix(tn).ToTerms());
         function.Items[1] = state;
