@@ -3,7 +3,7 @@ using SMath.Math;
 
 namespace GNUScientificLibrary
 {
-    // The Calculate of each solver of this version: the same-named class in GNUScientificLibrary.Functions solves.
+    // The Calculate of each solver in this namespace: the same-named class in GNUScientificLibrary.Functions solves.
     public partial class gslbsimp { bool Calculate(Entry value, Store context, ref Entry result) { return new Functions.gslbsimp().Calculate(value, context, ref result); } }
     public partial class gslmsadams { bool Calculate(Entry value, Store context, ref Entry result) { return new Functions.gslmsadams().Calculate(value, context, ref result); } }
     public partial class gslmsdbf { bool Calculate(Entry value, Store context, ref Entry result) { return new Functions.gslmsdbf().Calculate(value, context, ref result); } }
